@@ -329,7 +329,7 @@ internal sealed class PatternParser : CultureHelper
             previous = result.kp()[result.kp().Count - 1];
             if (previous.lv() != null)
             {
-                throw new GroupException(string.Format(StringResources.ix(-1656546766), store));
+                throw new PatternSyntaxException(string.Format(StringResources.ix(-1656546766), store));
             }
             spec.jo(false);
         }
@@ -610,7 +610,7 @@ internal sealed class PatternParser : CultureHelper
             tempToken = result.kp()[result.kp().Count - 1];
             if (tempToken.kb() == TokenKind.Email || tempToken.kb() == TokenKind.Spec)
             {
-                throw new FlagException(string.Format(StringResources.ix(-1656547093), c, index));
+                throw new PatternSyntaxException(string.Format(StringResources.ix(-1656547093), c, index));
             }
         }
 
@@ -626,7 +626,7 @@ internal sealed class PatternParser : CultureHelper
                             || tempToken.kb() == TokenKind.Chinese
                             || tempToken.kb() == TokenKind.Telephone)
                     {
-                        throw new FlagException(string.Format(StringResources.ix(-1656547239), c, index));
+                        throw new PatternSyntaxException(string.Format(StringResources.ix(-1656547239), c, index));
                     }
                     tempToken.kb(tempToken.lq() | TokenFlags.CaseSensitive);
                 }
@@ -645,7 +645,7 @@ internal sealed class PatternParser : CultureHelper
                             || tempToken.kb() == TokenKind.Email
                             || tempToken.kb() == TokenKind.Telephone)
                     {
-                        throw new FlagException(string.Format(StringResources.ix(-1656547239), c, index));
+                        throw new PatternSyntaxException(string.Format(StringResources.ix(-1656547239), c, index));
                     }
                     tempToken.kb(tempToken.lq() | TokenFlags.Not);
                 }
@@ -663,7 +663,7 @@ internal sealed class PatternParser : CultureHelper
                             || tempToken.kb() == TokenKind.Email
                             || tempToken.kb() == TokenKind.Mobile)
                     {
-                        throw new FlagException(string.Format(StringResources.ix(-1656547239), c, index));
+                        throw new PatternSyntaxException(string.Format(StringResources.ix(-1656547239), c, index));
                     }
                     tempToken.kb(tempToken.lq() | TokenFlags.Optional);
                 }
@@ -698,7 +698,7 @@ internal sealed class PatternParser : CultureHelper
             tempToken = result.kp()[result.kp().Count - 1];
             if (tempToken.kb() == TokenKind.Spec && tempToken.lv() != null && tempToken.lv().lo())
             {
-                throw new FlagException(StringResources.ix(-1656546829));
+                throw new PatternSyntaxException(StringResources.ix(-1656546829));
             }
         }
 
@@ -1036,7 +1036,7 @@ internal sealed class PatternParser : CultureHelper
             tempToken = result.kp()[result.kp().Count - 1];
             if (tempToken.kb() == TokenKind.Spec && tempToken.lv().lo())
             {
-                throw new GameException(StringResources.ix(-1656552300));
+                throw new PatternSyntaxException(StringResources.ix(-1656552300));
             }
         }
 
@@ -1061,7 +1061,7 @@ internal sealed class PatternParser : CultureHelper
         cultureName = text_temp.ToString().Trim().ToLower();
         if (!CultureHelper.IsValid(cultureName))
         {
-            throw new GameException(string.Format(StringResources.ix(-1656552352), cultureName, store));
+            throw new PatternSyntaxException(string.Format(StringResources.ix(-1656552352), cultureName, store));
         }
         if (group)
         {
@@ -1085,10 +1085,10 @@ internal sealed class PatternParser : CultureHelper
         PatternSpec spec;
         store = index;
         text_temp = new StringBuilder();
-        tempToken = result.kp()[result.fw() - 1];
+        tempToken = result.kp()[result.kp().Count - 1];
         if (tempToken.kb() == TokenKind.Spec && tempToken.lv() != null && tempToken.lv().lo())
         {
-            throw new FlagException(StringResources.ix(-1656552042));
+            throw new PatternSyntaxException(StringResources.ix(-1656552042));
         }
 
         while (!flag)
