@@ -396,7 +396,7 @@ public sealed class BoardRenderer
         for (int i = 19; i < 23; i++)
         {
             Console.SetCursorPosition(statusLeft, i);
-            ClearError();
+            Console.Write(StringResources.ix(-1656547838));
         }
         Console.SetCursorPosition(statusLeft, 19);
         Console.WriteLine(StringResources.ix(-1656548197));

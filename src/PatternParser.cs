@@ -73,6 +73,7 @@ internal sealed class PatternParser : CultureHelper
         // ('!', '^', '~', '(', '&', '>') act on what was already added, e.g. "a(3)" puts a count
         // on the 'a' token. Returns true or throws; it never returns false.
         relation = false;
+        notSeparateLevel = false;
 
         resultList = new List<Segment>();
         result = new Segment();

@@ -50,6 +50,10 @@ public class PatternParserTests
         Assert.Equal(3, Parse("aa/0/a").Count);
         Assert.Equal(TokenFlags.CaseSensitive, Assert.Single(Parse("/a0/^")).fv());
         Assert.Equal(TokenFlags.CaseSensitive | TokenFlags.Not, Single("a^!").lq());
+        PatternParser reused = new PatternParser();
+        reused.Parse("/a");
+        reused.Parse("/a0/^");
+        Assert.Equal(TokenFlags.CaseSensitive, Assert.Single(reused.GetSegments()).fv());
     }
 
     [Theory]
