@@ -310,10 +310,10 @@ public sealed class BoardRenderer
     {
         // Index is two digits: tens digit is the row (1–8), ones digit the column (1–8). Index 35
         // puts the piece at x = 5*8-2 = 38, y = (9-3)*4 = 24. A one-digit index throws on [1].
-        int num = (int)char.GetNumericValue(piece.ku().GetIndex().ToString()[1]);
-        int num2 = (int)char.GetNumericValue(piece.ku().GetIndex().ToString()[0]);
+        int num = (int)char.GetNumericValue(piece.GetCell().GetIndex().ToString()[1]);
+        int num2 = (int)char.GetNumericValue(piece.GetCell().GetIndex().ToString()[0]);
         Console.SetCursorPosition(num * cellWidth - 2, (9 - num2) * cellHeight);
-        Console.Write(piece.gd());
+        Console.Write(piece.GetSymbol());
     }
 
     public void DrawPieces(List<Piece> pieces)
@@ -379,12 +379,12 @@ public sealed class BoardRenderer
                 // parity differ.
                 if ((num % 2 == 0 && i % 2 != 0) || (num % 2 != 0 && i % 2 == 0))
                 {
-                    filledSquare.gc(cell);
+                    filledSquare.SetCell(cell);
                     DrawPiece(filledSquare);
                 }
                 else
                 {
-                    emptySquare.gc(cell);
+                    emptySquare.SetCell(cell);
                     DrawPiece(emptySquare);
                 }
             }
@@ -406,7 +406,7 @@ public sealed class BoardRenderer
     {
         // Owner 1 is blue and any other value magenta, matching the colours of panel lines 5 and
         // 6.
-        if (piece.kv() == 1)
+        if (piece.GetOwner() == 1)
         {
             Console.ForegroundColor = ConsoleColor.Blue;
         }

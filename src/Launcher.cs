@@ -23,7 +23,7 @@ internal sealed class Launcher
                 if ((row < 4 || row > 5) && row % 2 != column % 2)
                 {
                     Piece piece = new Piece(StringResources.ix(-1656548161), row < 4 ? 1 : 2);
-                    piece.gc(new CellData(row * 10 + column, null, null));
+                    piece.SetCell(new CellData(row * 10 + column, null, null));
                     pieces.Add(piece);
                 }
             }
@@ -67,11 +67,11 @@ internal sealed class Launcher
         }
         int from = int.Parse(cells[0]);
         int to = int.Parse(cells[1]);
-        Piece moving = pieces.Find(piece => piece.ku().GetIndex() == from);
-        if (moving == null || pieces.Exists(piece => piece.ku().GetIndex() == to))
+        Piece moving = pieces.Find(piece => piece.GetCell().GetIndex() == from);
+        if (moving == null || pieces.Exists(piece => piece.GetCell().GetIndex() == to))
         {
             throw new BoardException();
         }
-        moving.gc(new CellData(to, null, null));
+        moving.SetCell(new CellData(to, null, null));
     }
 }

@@ -99,45 +99,45 @@ internal sealed class PatternParser : CultureHelper
             switch (c)
             {
                 case 'a':
-                    buildToken.kb(TokenKind.English);
+                    buildToken.SetKind(TokenKind.English);
                     break;
                 case '0':
-                    buildToken.kb(TokenKind.Number);
+                    buildToken.SetKind(TokenKind.Number);
                     break;
                 case '9':
-                    buildToken.kb(TokenKind.Chinese);
+                    buildToken.SetKind(TokenKind.Chinese);
                     break;
                 case '@':
-                    buildToken.kb(TokenKind.Email);
+                    buildToken.SetKind(TokenKind.Email);
                     break;
                 case '.':
-                    buildToken.kb(TokenKind.Url);
+                    buildToken.SetKind(TokenKind.Url);
                     break;
                 case '+':
-                    buildToken.kb(TokenKind.Mobile);
+                    buildToken.SetKind(TokenKind.Mobile);
                     break;
                 case '%':
-                    buildToken.kb(TokenKind.Telephone);
+                    buildToken.SetKind(TokenKind.Telephone);
                     break;
                 case '*':
-                    buildToken.kb(TokenKind.Punctuation);
+                    buildToken.SetKind(TokenKind.Punctuation);
                     break;
                 case '{':
-                    buildToken.kb(TokenKind.Spec);
+                    buildToken.SetKind(TokenKind.Spec);
                     // range reads "{-...}" as a character set and any other "{...}" as a named,
                     // GUID or time spec.
                     range(ref buildToken, pattern);
                     break;
                 case '[':
-                    buildToken.kb(TokenKind.Text);
+                    buildToken.SetKind(TokenKind.Text);
                     bracketText(ref buildToken, pattern);
                     break;
                 case '#':
-                    buildToken.kb(TokenKind.List);
+                    buildToken.SetKind(TokenKind.List);
                     list(ref buildToken, pattern);
                     break;
                 case '<':
-                    buildToken.kb(TokenKind.CharRange);
+                    buildToken.SetKind(TokenKind.CharRange);
                     charRange(ref buildToken, pattern);
                     break;
                 case '/':
@@ -147,7 +147,7 @@ internal sealed class PatternParser : CultureHelper
                         // Opening '/': the tokens collected so far become their own segment, so
                         // the group starts empty. An empty segment is not added, so a leading '/'
                         // adds nothing.
-                        if (result.kp().Count > 0)
+                        if (result.GetTokens().Count > 0)
                         {
                             resultList.Add(result);
                             result = new Segment();
@@ -239,17 +239,17 @@ internal sealed class PatternParser : CultureHelper
                     relation = true;
                     break;
                 case '\\':
-                    buildToken.kb(TokenKind.Text);
+                    buildToken.SetKind(TokenKind.Text);
                     index++;	// 跳过'\'
                     // Outside brackets only "\n" and "\t" are valid escapes; "\n" becomes
                     // Environment.NewLine, which is "\r\n" on Windows, not a single '\n'.
                     if (pattern[index] == 'n')
                     {
-                        buildToken.kb(Environment.NewLine);
+                        buildToken.SetText(Environment.NewLine);
                     }
                     else if (pattern[index] == 't')
                     {
-                        buildToken.kb(StringResources.ix(-1656546649));
+                        buildToken.SetText(StringResources.ix(-1656546649));
                     }
                     else
                     {
@@ -280,14 +280,14 @@ internal sealed class PatternParser : CultureHelper
             if (!relation)
             {
                 // Only token characters reach here with relation still false.
-                result.kp().Add(buildToken);
+                result.GetTokens().Add(buildToken);
             }
             index++;
         }
 
         // Tokens after the last group, or in a pattern without groups, are flushed here. An empty
         // pattern gives an empty list and still returns true.
-        if (result.kp().Count > 0)
+        if (result.GetTokens().Count > 0)
         {
             resultList.Add(result);
         }
@@ -318,21 +318,22 @@ internal sealed class PatternParser : CultureHelper
         Token previous = null;
         spec = new PatternSpec();
         text_temp = new StringBuilder();
-        spec.jo(SpecKind.CharSet);
-        // index is 1 only when "{-" opens the whole pattern, so result.kp() has no earlier token.
-        // Otherwise the last token in result.kp() is taken and must have a null lv().
+        spec.SetKind(SpecKind.CharSet);
+        // index is 1 only when "{-" opens the whole pattern, so result.GetTokens() has no earlier
+        // token. Otherwise the last token in result.GetTokens() is taken and must have a null
+        // GetSpec().
         if (index == 1)
         {
-            spec.jo(true);
+            spec.SetStandalone(true);
         }
         else
         {
-            previous = result.kp()[result.kp().Count - 1];
-            if (previous.lv() != null)
+            previous = result.GetTokens()[result.GetTokens().Count - 1];
+            if (previous.GetSpec() != null)
             {
                 throw new PatternSyntaxException(string.Format(StringResources.ix(-1656546766), store));
             }
-            spec.jo(false);
+            spec.SetStandalone(false);
         }
 
         // "{-" at the very end of the pattern is reported as unclosed.
@@ -387,24 +388,24 @@ internal sealed class PatternParser : CultureHelper
             }
         }
 
-        spec.jo(text_temp.ToString().ToCharArray());
-        // Three outcomes: when spec.lo() holds, the set becomes its own token; a token whose kb()
-        // is TokenKind.None passes it to result.fv; otherwise it goes onto previous. Calls from
-        // Parse set the kind to Spec first, so they never take the None branch.
-        if (spec.lo())
+        spec.SetChars(text_temp.ToString().ToCharArray());
+        // Three outcomes: when spec.IsStandalone() holds, the set becomes its own token; a token
+        // whose GetKind() is TokenKind.None passes it to result.SetSpec; otherwise it goes onto
+        // previous. Calls from Parse set the kind to Spec first, so they never take the None branch.
+        if (spec.IsStandalone())
         {
-            buildToken.kb(spec);
-            result.kp().Add(buildToken);
+            buildToken.SetSpec(spec);
+            result.GetTokens().Add(buildToken);
         }
-        else if (buildToken.kb() == TokenKind.None)
+        else if (buildToken.GetKind() == TokenKind.None)
         {
-            result.fv(spec);
+            result.SetSpec(spec);
         }
         else
         {
-            previous.kb(spec);
-            result.kp().RemoveAt(result.kp().Count - 1);
-            result.kp().Add(previous);
+            previous.SetSpec(spec);
+            result.GetTokens().RemoveAt(result.GetTokens().Count - 1);
+            result.GetTokens().Add(previous);
         }
         // Any token kept was already added above, so Parse must not add it again.
         relation = true;
@@ -419,7 +420,7 @@ internal sealed class PatternParser : CultureHelper
         bool flag = false;
         bool immediate = false;
         PatternSpec spec = new PatternSpec();
-        spec.jo(SpecKind.Named);
+        spec.SetKind(SpecKind.Named);
         StringBuilder name = new StringBuilder();
         StringBuilder text_temp = new StringBuilder();
         // 'x' means neither G nor T, i.e. a named spec.
@@ -463,7 +464,7 @@ internal sealed class PatternParser : CultureHelper
                     }
                     else if (pattern[index] == ':')
                     {
-                        spec.jo(kind.ToString());
+                        spec.SetName(kind.ToString());
                         while (!flag)
                         {
                             index++;
@@ -517,8 +518,8 @@ internal sealed class PatternParser : CultureHelper
                         }
                         name.Append(pattern[index]);
                     }
-                    spec.jo(name.ToString());
-                    if (string.IsNullOrEmpty(spec.lm()))
+                    spec.SetName(name.ToString());
+                    if (string.IsNullOrEmpty(spec.GetName()))
                     {
                         throw new PatternSyntaxException(string.Format(StringResources.ix(-1656546495), store));
                     }
@@ -530,7 +531,7 @@ internal sealed class PatternParser : CultureHelper
         resultString = text_temp.ToString();
         if (kind == 'G')
         {
-            spec.jo(StringResources.ix(-1656545780));
+            spec.SetName(StringResources.ix(-1656545780));
             if (!string.IsNullOrEmpty(resultString))
             {
                 // A non-empty GUID format must equal one of five strings from StringResources;
@@ -545,56 +546,56 @@ internal sealed class PatternParser : CultureHelper
                 }
                 if (immediate)
                 {
-                    buildToken.kb(TokenKind.Text);
+                    buildToken.SetKind(TokenKind.Text);
                     // The GUID is made once, during parsing, so every text built from this token
                     // repeats it; without '?' a spec is kept instead.
-                    buildToken.kb(Guid.NewGuid().ToString(resultString));
+                    buildToken.SetText(Guid.NewGuid().ToString(resultString));
                     spec = null;
                 }
             }
             else if (immediate)
             {
-                buildToken.kb(TokenKind.Text);
-                buildToken.kb(Guid.NewGuid().ToString());
+                buildToken.SetKind(TokenKind.Text);
+                buildToken.SetText(Guid.NewGuid().ToString());
                 spec = null;
             }
         }
         else if (kind == 'T')
         {
-            spec.jo(StringResources.ix(-1656545789));
+            spec.SetName(StringResources.ix(-1656545789));
             // Time formats are not checked here; with '?' an invalid one makes DateTime.ToString
             // throw FormatException. The current culture shapes the output.
             if (!string.IsNullOrEmpty(resultString))
             {
                 if (immediate)
                 {
-                    buildToken.kb(TokenKind.Text);
-                    buildToken.kb(DateTime.Now.ToString(resultString));
+                    buildToken.SetKind(TokenKind.Text);
+                    buildToken.SetText(DateTime.Now.ToString(resultString));
                     spec = null;
                 }
             }
             else if (immediate)
             {
-                buildToken.kb(TokenKind.Text);
+                buildToken.SetKind(TokenKind.Text);
                 // Without a format, DateTime.ToString() uses the current culture's general
                 // pattern.
-                buildToken.kb(DateTime.Now.ToString());
+                buildToken.SetText(DateTime.Now.ToString());
                 spec = null;
             }
         }
 
-        buildToken.kb(spec);
+        buildToken.SetSpec(spec);
         // From Parse the kind is already Spec, so this branch serves tokens whose kind is still
         // None, such as the one made for '{' after a closing '/' while notSeparateLevel is still
         // true. There it closes the current segment and opens a new one holding this token.
-        if (buildToken.kb() == TokenKind.None)
+        if (buildToken.GetKind() == TokenKind.None)
         {
-            buildToken.kb(TokenKind.Spec);
+            buildToken.SetKind(TokenKind.Spec);
             if (notSeparateLevel)
             {
                 resultList.Add(result);
                 result = new Segment();
-                result.kp().Add(buildToken);
+                result.GetTokens().Add(buildToken);
                 relation = true;
             }
         }
@@ -602,14 +603,14 @@ internal sealed class PatternParser : CultureHelper
 
     private void applyFlag(string pattern, bool group)
     {
-        // With group false the flag goes to the last token in result.kp(); with group true it goes
-        // to the segment and no kind is checked. Email and Spec tokens accept no flag at all.
+        // With group false the flag goes to the last token in result.GetTokens(); with group true it
+        // goes to the segment and no kind is checked. Email and Spec tokens accept no flag at all.
         Token tempToken = null;
         char c = pattern[index];
         if (!group)
         {
-            tempToken = result.kp()[result.kp().Count - 1];
-            if (tempToken.kb() == TokenKind.Email || tempToken.kb() == TokenKind.Spec)
+            tempToken = result.GetTokens()[result.GetTokens().Count - 1];
+            if (tempToken.GetKind() == TokenKind.Email || tempToken.GetKind() == TokenKind.Spec)
             {
                 throw new PatternSyntaxException(string.Format(StringResources.ix(-1656547093), c, index));
             }
@@ -623,17 +624,17 @@ internal sealed class PatternParser : CultureHelper
                 {
                     // Not allowed on Number, Chinese or Telephone tokens. Flags are ORed in, so
                     // "a^^" equals "a^".
-                    if (tempToken.kb() == TokenKind.Number
-                            || tempToken.kb() == TokenKind.Chinese
-                            || tempToken.kb() == TokenKind.Telephone)
+                    if (tempToken.GetKind() == TokenKind.Number
+                            || tempToken.GetKind() == TokenKind.Chinese
+                            || tempToken.GetKind() == TokenKind.Telephone)
                     {
                         throw new PatternSyntaxException(string.Format(StringResources.ix(-1656547239), c, index));
                     }
-                    tempToken.kb(tempToken.lq() | TokenFlags.CaseSensitive);
+                    tempToken.SetFlags(tempToken.GetFlags() | TokenFlags.CaseSensitive);
                 }
                 else
                 {
-                    result.fv(result.fv() | TokenFlags.CaseSensitive);
+                    result.SetFlags(result.GetFlags() | TokenFlags.CaseSensitive);
                 }
                 break;
             // 非匹配
@@ -641,18 +642,18 @@ internal sealed class PatternParser : CultureHelper
                 if (!group)
                 {
                     // Not allowed on Number, Chinese, Email or Telephone tokens.
-                    if (tempToken.kb() == TokenKind.Number
-                            || tempToken.kb() == TokenKind.Chinese
-                            || tempToken.kb() == TokenKind.Email
-                            || tempToken.kb() == TokenKind.Telephone)
+                    if (tempToken.GetKind() == TokenKind.Number
+                            || tempToken.GetKind() == TokenKind.Chinese
+                            || tempToken.GetKind() == TokenKind.Email
+                            || tempToken.GetKind() == TokenKind.Telephone)
                     {
                         throw new PatternSyntaxException(string.Format(StringResources.ix(-1656547239), c, index));
                     }
-                    tempToken.kb(tempToken.lq() | TokenFlags.Not);
+                    tempToken.SetFlags(tempToken.GetFlags() | TokenFlags.Not);
                 }
                 else
                 {
-                    result.fv(result.fv() | TokenFlags.Not);
+                    result.SetFlags(result.GetFlags() | TokenFlags.Not);
                 }
                 break;
             // 可有可无
@@ -660,17 +661,17 @@ internal sealed class PatternParser : CultureHelper
                 if (!group)
                 {
                     // Not allowed on English, Email or Mobile tokens.
-                    if (tempToken.kb() == TokenKind.English
-                            || tempToken.kb() == TokenKind.Email
-                            || tempToken.kb() == TokenKind.Mobile)
+                    if (tempToken.GetKind() == TokenKind.English
+                            || tempToken.GetKind() == TokenKind.Email
+                            || tempToken.GetKind() == TokenKind.Mobile)
                     {
                         throw new PatternSyntaxException(string.Format(StringResources.ix(-1656547239), c, index));
                     }
-                    tempToken.kb(tempToken.lq() | TokenFlags.Optional);
+                    tempToken.SetFlags(tempToken.GetFlags() | TokenFlags.Optional);
                 }
                 else
                 {
-                    result.fv(result.fv() | TokenFlags.Optional);
+                    result.SetFlags(result.GetFlags() | TokenFlags.Optional);
                 }
                 break;
         }
@@ -696,8 +697,8 @@ internal sealed class PatternParser : CultureHelper
         tempToken = null;
         if (!notSeparateLevel)
         {
-            tempToken = result.kp()[result.kp().Count - 1];
-            if (tempToken.kb() == TokenKind.Spec && tempToken.lv() != null && tempToken.lv().lo())
+            tempToken = result.GetTokens()[result.GetTokens().Count - 1];
+            if (tempToken.GetKind() == TokenKind.Spec && tempToken.GetSpec() != null && tempToken.GetSpec().IsStandalone())
             {
                 throw new PatternSyntaxException(StringResources.ix(-1656546829));
             }
@@ -780,17 +781,17 @@ internal sealed class PatternParser : CultureHelper
             max = temp;
         }
 
-        // Inside a group the count goes to the segment through result.fv and result.fw, otherwise
-        // to the last token.
+        // Inside a group the count goes to the segment through result.SetMin and result.SetMax,
+        // otherwise to the last token.
         if (notSeparateLevel)
         {
-            result.fv(min);
-            result.fw(max);
+            result.SetMin(min);
+            result.SetMax(max);
         }
         else
         {
-            tempToken.kb(min);
-            tempToken.kc(max);
+            tempToken.SetMin(min);
+            tempToken.SetMax(max);
         }
     }
 
@@ -848,7 +849,7 @@ internal sealed class PatternParser : CultureHelper
                     depth--;
                     if (depth == 0)
                     {
-                        buildToken.kb(text_temp.ToString());
+                        buildToken.SetText(text_temp.ToString());
                         flag = true;
                     }
                     else
@@ -872,9 +873,9 @@ internal sealed class PatternParser : CultureHelper
         bool flag = false;
         int store = index;
         text_temp = new StringBuilder();
-        if (buildToken.lt() == null)
+        if (buildToken.GetItems() == null)
         {
-            buildToken.kb(new List<string>());
+            buildToken.SetItems(new List<string>());
         }
 
         while (!flag)
@@ -916,13 +917,13 @@ internal sealed class PatternParser : CultureHelper
                     }
                     break;
                 case ',':
-                    buildToken.lt().Add(text_temp.ToString());
+                    buildToken.GetItems().Add(text_temp.ToString());
                     // Clearing the builder starts the next item; the closing '#' adds the last
                     // one.
                     text_temp.Length = 0;
                     break;
                 case '#':
-                    buildToken.lt().Add(text_temp.ToString());
+                    buildToken.GetItems().Add(text_temp.ToString());
                     flag = true;
                     break;
                 default:
@@ -946,9 +947,9 @@ internal sealed class PatternParser : CultureHelper
         char escapeChar;
         bool flag = false;
         int store = index;
-        if (buildToken.lu() == null)
+        if (buildToken.GetPairs() == null)
         {
-            buildToken.kb(new List<CharPair>());
+            buildToken.SetPairs(new List<CharPair>());
         }
 
         while (!flag)
@@ -986,14 +987,14 @@ internal sealed class PatternParser : CultureHelper
                         index++;
                         index++;
                         pair.SetSecond(pattern[index]);
-                        buildToken.lu().Add(pair);
+                        buildToken.GetPairs().Add(pair);
                     }
                     else
                     {
                         pair = default(CharPair);
                         pair.SetFirst(escapeChar);
                         pair.SetSecond(escapeChar);
-                        buildToken.lu().Add(pair);
+                        buildToken.GetPairs().Add(pair);
                     }
                     break;
                 case '>':
@@ -1007,14 +1008,14 @@ internal sealed class PatternParser : CultureHelper
                         index++;
                         index++;
                         pair.SetSecond(pattern[index]);
-                        buildToken.lu().Add(pair);
+                        buildToken.GetPairs().Add(pair);
                     }
                     else
                     {
                         pair = default(CharPair);
                         pair.SetFirst(pattern[index]);
                         pair.SetSecond(pattern[index]);
-                        buildToken.lu().Add(pair);
+                        buildToken.GetPairs().Add(pair);
                     }
                     break;
             }
@@ -1034,8 +1035,8 @@ internal sealed class PatternParser : CultureHelper
         tempToken = null;
         if (!group)
         {
-            tempToken = result.kp()[result.kp().Count - 1];
-            if (tempToken.kb() == TokenKind.Spec && tempToken.lv().lo())
+            tempToken = result.GetTokens()[result.GetTokens().Count - 1];
+            if (tempToken.GetKind() == TokenKind.Spec && tempToken.GetSpec().IsStandalone())
             {
                 throw new PatternSyntaxException(StringResources.ix(-1656552300));
             }
@@ -1066,11 +1067,11 @@ internal sealed class PatternParser : CultureHelper
         }
         if (group)
         {
-            result.fv(cultureName);
+            result.SetCultureName(cultureName);
         }
         else
         {
-            tempToken.kc(cultureName);
+            tempToken.SetCultureName(cultureName);
         }
     }
 
@@ -1086,8 +1087,8 @@ internal sealed class PatternParser : CultureHelper
         PatternSpec spec;
         store = index;
         text_temp = new StringBuilder();
-        tempToken = result.kp()[result.kp().Count - 1];
-        if (tempToken.kb() == TokenKind.Spec && tempToken.lv() != null && tempToken.lv().lo())
+        tempToken = result.GetTokens()[result.GetTokens().Count - 1];
+        if (tempToken.GetKind() == TokenKind.Spec && tempToken.GetSpec() != null && tempToken.GetSpec().IsStandalone())
         {
             throw new PatternSyntaxException(StringResources.ix(-1656552042));
         }
@@ -1135,9 +1136,9 @@ internal sealed class PatternParser : CultureHelper
                         throw new PatternSyntaxException(string.Format(StringResources.ix(-1656552070), store));
                     }
                     spec = new PatternSpec();
-                    spec.jo(SpecKind.Template);
-                    spec.jp(text);
-                    tempToken.kb(spec);
+                    spec.SetKind(SpecKind.Template);
+                    spec.SetTemplate(text);
+                    tempToken.SetSpec(spec);
                     flag = true;
                     break;
                 default:

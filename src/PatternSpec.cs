@@ -33,37 +33,37 @@ namespace تلامس_السقف
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string template;
 
-        internal void jo(SpecKind value)
+        internal void SetKind(SpecKind value)
         {
             kind = value;
         }
 
-        internal bool lo()
+        internal bool IsStandalone()
         {
             return standalone;
         }
 
-        internal void jo(bool value)
+        internal void SetStandalone(bool value)
         {
             standalone = value;
         }
 
-        internal void jo(char[] value)
+        internal void SetChars(char[] value)
         {
             chars = value;
         }
 
-        internal string lm()
+        internal string GetName()
         {
             return name;
         }
 
-        internal void jo(string value)
+        internal void SetName(string value)
         {
             name = value;
         }
 
-        internal void jp(string value)
+        internal void SetTemplate(string value)
         {
             template = value;
         }

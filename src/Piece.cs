@@ -22,22 +22,22 @@ public sealed class Piece
         this.owner = owner;
     }
 
-    public string gd()
+    public string GetSymbol()
     {
         return symbol;
     }
 
-    public CellData ku()
+    public CellData GetCell()
     {
         return cell;
     }
 
-    public void gc(CellData value)
+    public void SetCell(CellData value)
     {
         cell = value;
     }
 
-    public int kv()
+    public int GetOwner()
     {
         // 1 is drawn blue, any other owner magenta; square markers have none (0).
         return owner;

@@ -27,37 +27,37 @@ namespace تلامس_السقف
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string cultureName;
 
-        internal List<Token> kp()
+        internal List<Token> GetTokens()
         {
             return tokens;
         }
 
-        internal void fv(PatternSpec value)
+        internal void SetSpec(PatternSpec value)
         {
             spec = value;
         }
 
-        internal void fv(int value)
+        internal void SetMin(int value)
         {
             min = value;
         }
 
-        internal void fw(int value)
+        internal void SetMax(int value)
         {
             max = value;
         }
 
-        internal TokenFlags fv()
+        internal TokenFlags GetFlags()
         {
             return flags;
         }
 
-        internal void fv(TokenFlags value)
+        internal void SetFlags(TokenFlags value)
         {
             flags = value;
         }
 
-        internal void fv(string value)
+        internal void SetCultureName(string value)
         {
             cultureName = value;
         }

@@ -67,72 +67,72 @@ namespace تلامس_السقف
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private string cultureName;
 
-        internal TokenKind kb()
+        internal TokenKind GetKind()
         {
             return kind;
         }
 
-        internal void kb(TokenKind value)
+        internal void SetKind(TokenKind value)
         {
             kind = value;
         }
 
-        internal void kb(string value)
+        internal void SetText(string value)
         {
             text = value;
         }
 
-        internal List<string> lt()
+        internal List<string> GetItems()
         {
             return items;
         }
 
-        internal void kb(List<string> value)
+        internal void SetItems(List<string> value)
         {
             items = value;
         }
 
-        internal List<CharPair> lu()
+        internal List<CharPair> GetPairs()
         {
             return pairs;
         }
 
-        internal void kb(List<CharPair> value)
+        internal void SetPairs(List<CharPair> value)
         {
             pairs = value;
         }
 
-        internal PatternSpec lv()
+        internal PatternSpec GetSpec()
         {
             return spec;
         }
 
-        internal void kb(PatternSpec value)
+        internal void SetSpec(PatternSpec value)
         {
             spec = value;
         }
 
-        internal TokenFlags lq()
+        internal TokenFlags GetFlags()
         {
             return flags;
         }
 
-        internal void kb(TokenFlags value)
+        internal void SetFlags(TokenFlags value)
         {
             flags = value;
         }
 
-        internal void kb(int value)
+        internal void SetMin(int value)
         {
             min = value;
         }
 
-        internal void kc(int value)
+        internal void SetMax(int value)
         {
             max = value;
         }
 
-        internal void kc(string value)
+        internal void SetCultureName(string value)
         {
             cultureName = value;
         }

@@ -8,9 +8,9 @@ public class BoardTests
     private static List<Piece> Pieces()
     {
         Piece first = new Piece("x", 1);
-        first.gc(new CellData(32, null, null));
+        first.SetCell(new CellData(32, null, null));
         Piece second = new Piece("y", 2);
-        second.gc(new CellData(67, null, null));
+        second.SetCell(new CellData(67, null, null));
         return new List<Piece> { first, second };
     }
 
@@ -19,7 +19,7 @@ public class BoardTests
     {
         List<Piece> pieces = Pieces();
         Launcher.Move(pieces, "32 43");
-        Assert.Equal(43, pieces[0].ku().GetIndex());
+        Assert.Equal(43, pieces[0].GetCell().GetIndex());
     }
 
     [Theory]
@@ -31,8 +31,8 @@ public class BoardTests
     {
         List<Piece> pieces = Pieces();
         Assert.Throws<BoardException>(() => Launcher.Move(pieces, move));
-        Assert.Equal(32, pieces[0].ku().GetIndex());
-        Assert.Equal(67, pieces[1].ku().GetIndex());
+        Assert.Equal(32, pieces[0].GetCell().GetIndex());
+        Assert.Equal(67, pieces[1].GetCell().GetIndex());
     }
 
     [Fact]

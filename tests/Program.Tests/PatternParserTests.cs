@@ -14,46 +14,46 @@ public class PatternParserTests
 
     private static Token Single(string pattern)
     {
-        return Assert.Single(Assert.Single(Parse(pattern)).kp());
+        return Assert.Single(Assert.Single(Parse(pattern)).GetTokens());
     }
 
     [Fact]
     public void TokenCharactersGiveTheirKinds()
     {
-        List<Token> tokens = Assert.Single(Parse("a09@.+%*")).kp();
+        List<Token> tokens = Assert.Single(Parse("a09@.+%*")).GetTokens();
         Assert.Equal(new[] { TokenKind.English, TokenKind.Number, TokenKind.Chinese, TokenKind.Email,
             TokenKind.Url, TokenKind.Mobile, TokenKind.Telephone, TokenKind.Punctuation },
-            tokens.Select(token => token.kb()));
+            tokens.Select(token => token.GetKind()));
     }
 
     [Fact]
     public void LiteralsListsRangesAndSpecs()
     {
-        Assert.Equal(TokenKind.Text, Single("[a[b]c]").kb());
-        Assert.Equal(new[] { "a", "", "b" }, Single("#a,,b#").lt());
+        Assert.Equal(TokenKind.Text, Single("[a[b]c]").GetKind());
+        Assert.Equal(new[] { "a", "", "b" }, Single("#a,,b#").GetItems());
         Token range = Single("<a-z0>");
-        Assert.Equal(TokenKind.CharRange, range.kb());
-        Assert.Equal(new[] { "az", "00" }, range.lu().Select(pair => $"{pair.GetFirst()}{pair.GetSecond()}"));
+        Assert.Equal(TokenKind.CharRange, range.GetKind());
+        Assert.Equal(new[] { "az", "00" }, range.GetPairs().Select(pair => $"{pair.GetFirst()}{pair.GetSecond()}"));
         Token named = Single("{name}");
-        Assert.Equal(TokenKind.Spec, named.kb());
-        Assert.Equal("name", named.lv().lm());
-        Assert.Equal(TokenKind.Text, Single("{G?}").kb());
-        Assert.True(Single("{-abc}").lv().lo());
+        Assert.Equal(TokenKind.Spec, named.GetKind());
+        Assert.Equal("name", named.GetSpec().GetName());
+        Assert.Equal(TokenKind.Text, Single("{G?}").GetKind());
+        Assert.True(Single("{-abc}").GetSpec().IsStandalone());
         Token attached = Single("a{-xy}");
-        Assert.Equal(TokenKind.English, attached.kb());
-        Assert.False(attached.lv().lo());
+        Assert.Equal(TokenKind.English, attached.GetKind());
+        Assert.False(attached.GetSpec().IsStandalone());
     }
 
     [Fact]
     public void GroupsAndFlags()
     {
         Assert.Equal(3, Parse("aa/0/a").Count);
-        Assert.Equal(TokenFlags.CaseSensitive, Assert.Single(Parse("/a0/^")).fv());
-        Assert.Equal(TokenFlags.CaseSensitive | TokenFlags.Not, Single("a^!").lq());
+        Assert.Equal(TokenFlags.CaseSensitive, Assert.Single(Parse("/a0/^")).GetFlags());
+        Assert.Equal(TokenFlags.CaseSensitive | TokenFlags.Not, Single("a^!").GetFlags());
         PatternParser reused = new PatternParser();
         reused.Parse("/a");
         reused.Parse("/a0/^");
-        Assert.Equal(TokenFlags.CaseSensitive, Assert.Single(reused.GetSegments()).fv());
+        Assert.Equal(TokenFlags.CaseSensitive, Assert.Single(reused.GetSegments()).GetFlags());
     }
 
     [Theory]
