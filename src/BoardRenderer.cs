@@ -256,10 +256,10 @@ public sealed class BoardRenderer
     public void DrawGridLines(int left, int top)
     {
         // 8 * 4 = 32, so each vertical line covers offsets 1 to 31 below top.
-        int num = cellWidth * 4;
+        int lineLength = cellWidth * 4;
         for (int i = 0; i < 9; i++)
         {
-            for (int j = 1; j < num; j++)
+            for (int j = 1; j < lineLength; j++)
             {
                 Console.SetCursorPosition(left + i * cellWidth, top + j);
                 Console.Write(StringResources.ix(-1656547759));
@@ -270,8 +270,7 @@ public sealed class BoardRenderer
     public void DrawDividerLines(int left, int top)
     {
         // 16 * 4 = 64 characters, the same as 8 columns of width 8.
-        int num = 16 * cellHeight;
-        string text = new string('-', num);
+        string text = new string('-', 16 * cellHeight);
         // Nine lines bound eight rows, one every cellHeight (4) rows.
         for (int i = 0; i < 9; i++)
         {
@@ -284,21 +283,21 @@ public sealed class BoardRenderer
     {
         // One column and one row less than the cell, so the grid lines at the cell edges are not
         // overwritten.
-        int num3 = cellWidth - 1;
-        int num2 = cellHeight - 1;
-        string text = new string('█', num3);
+        int blockWidth = cellWidth - 1;
+        int blockHeight = cellHeight - 1;
+        string text = new string('█', blockWidth);
         for (int i = 8; i > 0; i--)
         {
-            for (int num = 1; num < 9; num++)
+            for (int column = 1; column < 9; column++)
             {
                 // Filled when row and column parity differ, so row 8, column 1 is filled and row
                 // 8, column 2 is not.
-                if ((i % 2 == 0 && num % 2 != 0) || (i % 2 != 0 && num % 2 == 0))
+                if ((i % 2 == 0 && column % 2 != 0) || (i % 2 != 0 && column % 2 == 0))
                 {
-                    for (int j = 0; j < num2; j++)
+                    for (int j = 0; j < blockHeight; j++)
                     {
                         // Row 8 maps to offset 0, so the board is drawn with row 8 at the top.
-                        Console.SetCursorPosition(left + (num - 1) * cellWidth, top + j + cellHeight * (8 - i));
+                        Console.SetCursorPosition(left + (column - 1) * cellWidth, top + j + cellHeight * (8 - i));
                         Console.WriteLine(text);
                     }
                 }
@@ -310,9 +309,9 @@ public sealed class BoardRenderer
     {
         // Index is two digits: tens digit is the row (1–8), ones digit the column (1–8). Index 35
         // puts the piece at x = 5*8-2 = 38, y = (9-3)*4 = 24. A one-digit index throws on [1].
-        int num = (int)char.GetNumericValue(piece.GetCell().GetIndex().ToString()[1]);
-        int num2 = (int)char.GetNumericValue(piece.GetCell().GetIndex().ToString()[0]);
-        Console.SetCursorPosition(num * cellWidth - 2, (9 - num2) * cellHeight);
+        int column = (int)char.GetNumericValue(piece.GetCell().GetIndex().ToString()[1]);
+        int row = (int)char.GetNumericValue(piece.GetCell().GetIndex().ToString()[0]);
+        Console.SetCursorPosition(column * cellWidth - 2, (9 - row) * cellHeight);
         Console.Write(piece.GetSymbol());
     }
 
@@ -369,15 +368,15 @@ public sealed class BoardRenderer
         CellData cell = new CellData();
         Piece emptySquare = new Piece(StringResources.ix(-1656548185));
         Piece filledSquare = new Piece(StringResources.ix(-1656548178));
-        for (int num = 8; num > 0; num--)
+        for (int row = 8; row > 0; row--)
         {
             for (int i = 1; i < 9; i++)
             {
                 // Builds the two-digit index DrawPiece expects, e.g. row 8, column 3 gives 83.
-                cell.SetIndex(int.Parse(num.ToString() + i.ToString()));
+                cell.SetIndex(int.Parse(row.ToString() + i.ToString()));
                 // Same parity rule as DrawCheckerboard: a square is filled when row and column
                 // parity differ.
-                if ((num % 2 == 0 && i % 2 != 0) || (num % 2 != 0 && i % 2 == 0))
+                if ((row % 2 == 0 && i % 2 != 0) || (row % 2 != 0 && i % 2 == 0))
                 {
                     filledSquare.SetCell(cell);
                     DrawPiece(filledSquare);
