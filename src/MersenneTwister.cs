@@ -13,7 +13,7 @@ public sealed class MersenneTwister : System.Random, IRandomSource
     /// <summary>
     /// Picked by the low bit of y, so 0x9908B0DF is XORed in only for odd y.
     /// </summary>
-    private uint[] ub = new uint[] { 0x0U, 0x9908B0DFU };
+    private uint[] mag01 = new uint[] { 0x0U, 0x9908B0DFU };
 
     public MersenneTwister()
     {
@@ -41,8 +41,7 @@ public sealed class MersenneTwister : System.Random, IRandomSource
 
     public override int Next()
     {
-        int gr = (int)genrand_uint32() & int.MaxValue;
-        return gr;
+        return (int)genrand_uint32() & int.MaxValue;
     }
 
     public override int Next(int maxValue)
@@ -58,8 +57,7 @@ public sealed class MersenneTwister : System.Random, IRandomSource
 
     public override double NextDouble()
     {
-        double nd = base.NextDouble();
-        return nd;
+        return base.NextDouble();
     }
 
     /// <param name="bytes">bytes</param>
@@ -78,26 +76,22 @@ public sealed class MersenneTwister : System.Random, IRandomSource
         while (i < number)
         {
             uint x = genrand_uint32();
-            byte out0 = (byte)((x & 0xff000000) >> 24);
-            bytes[offset++] = out0;
+            bytes[offset++] = (byte)((x & 0xff000000) >> 24);
             if (offset >= bytesLength)
             {
                 break;
             }
-            byte out1 = (byte)((x & 0x00ff0000) >> 16);
-            bytes[offset++] = out1;
+            bytes[offset++] = (byte)((x & 0x00ff0000) >> 16);
             if (offset >= bytesLength)
             {
                 break;
             }
-            byte out2 = (byte)((x & 0x0000ff00) >> 8);
-            bytes[offset++] = out2;
+            bytes[offset++] = (byte)((x & 0x0000ff00) >> 8);
             if (offset >= bytesLength)
             {
                 break;
             }
-            byte out3 = (byte)((x & 0x000000ff));
-            bytes[offset++] = out3;
+            bytes[offset++] = (byte)(x & 0x000000ff);
             if (offset >= bytesLength)
             {
                 break;
@@ -109,8 +103,7 @@ public sealed class MersenneTwister : System.Random, IRandomSource
     protected override double Sample()
     {
         // The largest result is 4294967295 / 4294967296, so it stays below 1.
-        double nd = (genrand_uint32() / 4294967296.0);
-        return nd;
+        return genrand_uint32() / 4294967296.0;
     }
 
     private uint genrand_uint32() //unsigned long (a.k.a. unsigned int)
@@ -122,15 +115,15 @@ public sealed class MersenneTwister : System.Random, IRandomSource
             for (; kk < 624 - 397; kk++)
             {
                 var y = (mt[kk] & 0x80000000) | (mt[kk + 1] & 0x7fffffff);
-                mt[kk] = (mt[kk + 397] ^ (y >> 1)) ^ ub[y & 0x1];
+                mt[kk] = (mt[kk + 397] ^ (y >> 1)) ^ mag01[y & 0x1];
             }
             for (; kk < 623; kk++)
             {
                 var y = (mt[kk] & 0x80000000) | (mt[kk + 1] & 0x7fffffff);
-                mt[kk] = (mt[kk + 397 - 624] ^ (y >> 1)) ^ ub[y & 0x1];
+                mt[kk] = (mt[kk + 397 - 624] ^ (y >> 1)) ^ mag01[y & 0x1];
             }
             var y2 = (mt[623] & 0x80000000) | (mt[0] & 0x7fffffff);
-            mt[623] = (mt[396] ^ (y2 >> 1)) ^ ub[y2 & 0x1];
+            mt[623] = (mt[396] ^ (y2 >> 1)) ^ mag01[y2 & 0x1];
 
             mti = 0;
         }
