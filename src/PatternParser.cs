@@ -14,7 +14,7 @@ internal sealed class PatternParser : CultureHelper
     /// Segments from the most recent Parse or SetSegments; null until one of them has run.
     /// </summary>
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    private List<Segment> flatMap;
+    private List<Segment> segments;
     /// <summary>
     /// Per-call parse state, reset at the start of Parse. Every helper advances index and leaves it
     /// on the last character of its construct, so Parse's own index++ steps just past it.
@@ -41,7 +41,7 @@ internal sealed class PatternParser : CultureHelper
     /// <summary>
     /// The three flag characters; right after a closing '/' they apply to the whole segment.
     /// </summary>
-    private static readonly List<char> notList = new List<char>() { '^', '!', '~' };
+    private static readonly List<char> flagChars = new List<char>() { '^', '!', '~' };
     /// <summary>
     /// Characters that start a new token; meeting one after a closing '/' ends the run of group
     /// modifiers.
@@ -54,12 +54,12 @@ internal sealed class PatternParser : CultureHelper
     /// <returns>the segments</returns>
     internal List<Segment> GetSegments()
     {
-        return flatMap;
+        return segments;
     }
 
-    internal void SetSegments(List<Segment> flatMap)
+    internal void SetSegments(List<Segment> segments)
     {
-        this.flatMap = flatMap;
+        this.segments = segments;
     }
 
     /// <summary>
@@ -163,7 +163,7 @@ internal sealed class PatternParser : CultureHelper
                             // segment. E.g. "/a0/(2,3)^" gives the segment counts 2 and 3 and the
                             // CaseSensitive flag.
                             if (pattern[index + 1] == '('
-                                    || notList.Contains(pattern[index + 1])
+                                    || flagChars.Contains(pattern[index + 1])
                                     || pattern[index + 1] == '{'
                                     || pattern[index + 1] == '&')
                             {
@@ -184,7 +184,7 @@ internal sealed class PatternParser : CultureHelper
                                     {
                                         break;
                                     }
-                                    if (notList.Contains(pattern[index + 1]))
+                                    if (flagChars.Contains(pattern[index + 1]))
                                     {
                                         index++;
                                         applyFlag(pattern, true);
@@ -218,7 +218,7 @@ internal sealed class PatternParser : CultureHelper
                                     {
                                         break;
                                     }
-                                } while ((pattern[index + 1] == '(' || notList.Contains(pattern[index + 1]))
+                                } while ((pattern[index + 1] == '(' || flagChars.Contains(pattern[index + 1]))
                                         && pattern[index + 1] != '{'
                                         && pattern[index + 1] != '&');
                             }
